@@ -1,0 +1,4 @@
+/// <summary>
+/// Вызывается, когда анимация показа ячеек закончилась.
+/// </summary>
+public delegate void IAnimationCellViewDelegate();
