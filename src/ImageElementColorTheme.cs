@@ -35,6 +35,7 @@ public class ImageElementColorTheme : BasicElementColorTheme
             time += Time.deltaTime;
             yield return null;
         }
+        mImage.color = newColor;
     }
 
     public override Color GetColor()

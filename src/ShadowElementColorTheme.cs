@@ -41,6 +41,7 @@ public class ShadowElementColorTheme : BasicElementColorTheme
 			time += Time.deltaTime;
 			yield return null;
 		}
+		mShadow.effectColor = newColor;
 	}
 
 	/// <summary>

@@ -41,6 +41,7 @@ public class TextElementColorTheme : BasicElementColorTheme
 			time += Time.deltaTime;
 			yield return null;
 		}
+		mText.color = newColor;
 	}
 	
 	/// <summary>
