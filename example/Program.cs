@@ -39,8 +39,7 @@ public static class Program
 		for (int frame = 0; frame < 120 && (callbackTime == null || Time.time - start < callbackTime + 0.55f); frame++)
 		{
 			Time.RunFrame(Scene.FrameTime);
-			var step = Enumerable.Range(0, scene.Cells.Length).Where(i => !shown.Contains(i) && scene.Cells[i].mImage.gameObject.activeSelf).ToArray();
-			shown.UnionWith(step);
+			var step = scene.NewlyShownCells(shown);
 			if (step.Length > 0)
 				Console.WriteLine($"  {Time.time - start:F3} s: {string.Join(", ", step)}");
 		}

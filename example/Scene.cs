@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -94,6 +95,16 @@ public class Scene
 		var theme = Make(name, manager.transform).AddComponent<ColorTheme>();
 		theme.colors = colors.Select(c => (Color)c).ToArray();
 		return theme;
+	}
+
+	/// <summary>
+	/// The cells whose image is on and that are not in shown yet; they are added to it.
+	/// </summary>
+	public int[] NewlyShownCells(HashSet<int> shown)
+	{
+		var cells = Enumerable.Range(0, Cells.Length).Where(i => !shown.Contains(i) && Cells[i].mImage.gameObject.activeSelf).ToArray();
+		shown.UnionWith(cells);
+		return cells;
 	}
 
 	/// <summary>

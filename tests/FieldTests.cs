@@ -24,10 +24,9 @@ public class FieldTests
 		for (int frame = 0; frame < 60; frame++)
 		{
 			Time.RunFrame(Scene.FrameTime);
-			var step = Enumerable.Range(0, 25).Where(i => !shown.Contains(i) && scene.Cells[i].mImage.gameObject.activeSelf).ToArray();
+			var step = scene.NewlyShownCells(shown);
 			if (step.Length > 0)
 				steps.Add(step);
-			shown.UnionWith(step);
 		}
 		return (steps, callbacks);
 	}
